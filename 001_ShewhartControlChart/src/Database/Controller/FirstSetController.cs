@@ -1,0 +1,87 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SQLite;
+using ShewhartControlChart.Database.Model;
+
+namespace ShewhartControlChart.Database.Controller
+{
+    public class FirstSetController : Controller
+    {
+        public FirstSetController(SQLiteConnection connection) : base(connection)
+        {
+        }
+        public long Add(FirstSet set, SQLiteTransaction transaction = null)
+        {
+            var command = new SQLiteCommand("INSERT INTO FirstSet (GroupId, Value) VALUES (@GroupId, @Value)", Connection, transaction);
+            command.Parameters.Add(new SQLiteParameter("@GroupId") { Value = set.GroupId });
+            command.Parameters.Add(new SQLiteParameter("@Value") { Value = set.Value });
+            command.ExecuteNonQuery();
+            return Connection.LastInsertRowId;
+        }
+        public List<FirstSet> FromGroup(long groupId)
+        {
+            var command = new SQLiteCommand("SELECT * FROM FirstSet WHERE GroupId = @GroupId", Connection);
+            command.Parameters.Add(new SQLiteParameter("@GroupId") { Value = groupId });
+            var reader = command.ExecuteReader();
+            var firstSets = new List<FirstSet>();
+            while (reader.Read())
+            {
+                firstSets.Add(new FirstSet()
+                {
+                    Id = reader.GetInt64(0),
+                    GroupId = reader.GetInt64(1),
+                    Value = reader.GetDouble(2)
+                });
+            }
+
+            return firstSets;
+        }
+
+        public double Qavg(double measure)
+        {
+            return measure;
+        }
+
+        public double Qucl(double measure, int delta)
+        {
+            return measure * (1 + 3 * Sko(delta));
+        }
+
+        public double Qlcl(double measure, int delta)
+        {
+            return measure * (1 - 3 * Sko(delta));
+        }
+
+        public double Ravg(double measure, int delta)
+        {
+            var coeff = CentralLineCoeff(delta);
+            return 2.326*measure*coeff;
+        }
+
+        public double Rucl(double measure, int delta)
+        {
+            var coef = UpperControlLineCoef(delta);
+            return 4.918*measure*coef;
+        }
+
+        public double Rlcl()
+        {
+            return 0;
+        }
+
+        public double UpperControlLineCoef(int delta)
+        {
+            return ((double)delta / 100) / Math.Sqrt(3);
+        }
+
+        public double CentralLineCoeff(int delta)
+        {
+            return 3*((double)delta / 100) / Math.Sqrt(3);
+        }
+
+        public double Sko(int delta)
+        {
+            return (double)delta / 100 / Math.Sqrt(15);
+        }
+    }
+}
