@@ -11,7 +11,7 @@ namespace ShewhartControlChart
     /// </summary>
     public partial class App : Application
     {
-        public static Database3 Database;
+        public static Database2 Database;
 
         public static User User;
         
@@ -27,7 +27,7 @@ namespace ShewhartControlChart
                     System.Windows.Markup.XmlLanguage.GetLanguage(
                         System.Globalization.CultureInfo.CurrentCulture.IetfLanguageTag)));
             
-            Database = new Database3(Path.Database);
+            Database = new Database2(Path.Database);
             // A failed open is swallowed, so startup continues and Database may be unopened.
             try
             {

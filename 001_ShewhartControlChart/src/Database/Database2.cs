@@ -93,7 +93,13 @@ public class Database2 : SqliteOpenHelper
                           "Name TEXT," +
                           "Units TEXT," +
                           "MeasTime REAL," +
-                          "UserId INTEGER" +
+                          "UserId INTEGER," +
+                          "ResultMeasure REAL," +
+                          "FirstMeasure REAL," +
+                          "SecondMeasure REAL," +
+                          "ThirdMeasure REAL," +
+                          "FourthMeasure REAL," +
+                          "FifthMeasure REAL" +
                           ")", connec).ExecuteNonQuery();
         new SQLiteCommand(
                           "create table Device" +
@@ -101,7 +107,8 @@ public class Database2 : SqliteOpenHelper
                           "Id INTEGER PRIMARY KEY," +
                           "Type INTEGER," +
                           "Serial TEXT," +
-                          "ReleaseDate REAL" +
+                          "ReleaseDate REAL," +
+                          "Delta INTEGER" +
                           ")", connec).ExecuteNonQuery();
         new SQLiteCommand(
                           "create table Source" +

@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using System.Runtime.CompilerServices;
 
 namespace ShewhartControlChart.ViewModels
 {
@@ -15,7 +16,7 @@ namespace ShewhartControlChart.ViewModels
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
 
-        protected virtual bool SetProperty<T>(ref T storage, T value, string propertyName)
+        protected virtual bool SetProperty<T>(ref T storage, T value, [CallerMemberName] string propertyName = null)
         {
             // Equals on reference types compares by Equals, so an equal but distinct object raises
             // no event.

@@ -74,9 +74,12 @@ namespace ShewhartControlChart.Database.Controller
             return ((double)delta / 100) / Math.Sqrt(3);
         }
 
+        /// <summary>
+        /// The same σ = δ / (100·√3) as UpperControlLineCoef: the centre line is 2.326·σ.
+        /// </summary>
         public double CentralLineCoeff(int delta)
         {
-            return 3*((double)delta / 100) / Math.Sqrt(3);
+            return ((double)delta / 100) / Math.Sqrt(3);
         }
 
         public double Sko(int delta)

@@ -16,7 +16,7 @@ namespace ShewhartControlChart.Database.Model
 
         public string Serial { get; set; }
         /// <summary>
-        /// Printed as the device number in the measurement protocol header.
+        /// Relative error of the device, in percent, from which Sko is taken.
         /// </summary>
         public int Delta { get; set; }
         public DateTime ReleaseDate { get; set; }

@@ -24,20 +24,7 @@ namespace ShewhartControlChart.Database.Report.Xps
             // their current records, not a snapshot from measurement time.
             var device = App.Database.Devices.Get(_group.DeviceId);
             var source = App.Database.Sources.Get(_group.SourceId);
-            // Page is 768 by 1024 device-independent units (8 by 10.67 inches at 96 per inch); the
-            // 60-unit left padding leaves room for binding.
-            var doc = new FlowDocument
-            {
-                PageWidth = 768.0,
-                PageHeight = 1024.0,
-                PagePadding = new Thickness(60, 50, 50, 50),
-                IsOptimalParagraphEnabled = true,
-                IsHyphenationEnabled = true,
-                IsColumnWidthFlexible = true,
-                ColumnWidth = 768.0,
-                FontSize = 13.0,
-                FontFamily = new FontFamily("Times New Roman")
-            };
+            var doc = Tools.CreateDocument();
             var pName = new Paragraph
             {
                 FontSize = 18.0,

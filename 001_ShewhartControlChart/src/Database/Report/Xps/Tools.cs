@@ -11,6 +11,26 @@ namespace ShewhartControlChart.Database.Report.Xps
     public class Tools
     {
         /// <summary>
+        /// The page of every report: 768 by 1024 device-independent units (8 by 10.67 inches at 96
+        /// per inch); the 60-unit left padding leaves room for binding.
+        /// </summary>
+        public static FlowDocument CreateDocument()
+        {
+            return new FlowDocument
+            {
+                PageWidth = 768.0,
+                PageHeight = 1024.0,
+                PagePadding = new Thickness(60, 50, 50, 50),
+                IsOptimalParagraphEnabled = true,
+                IsHyphenationEnabled = true,
+                IsColumnWidthFlexible = true,
+                ColumnWidth = 768.0,
+                FontSize = 13.0,
+                FontFamily = new FontFamily("Times New Roman")
+            };
+        }
+
+        /// <summary>
         /// Builds a new paragraph from a main symbol followed by a superscript and a subscript run.
         /// </summary>
         public static Paragraph Superscript(string main, string top, string bot, bool overLine = false)

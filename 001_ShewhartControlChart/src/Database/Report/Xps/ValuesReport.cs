@@ -23,18 +23,7 @@ namespace ShewhartControlChart.Database.Report.Xps
 
         public FlowDocument CreateDocument()
         {
-            var doc = new FlowDocument
-            {
-                PageWidth = 768.0,
-                PageHeight = 1024.0,
-                PagePadding = new Thickness(60, 50, 50, 50),
-                IsOptimalParagraphEnabled = true,
-                IsHyphenationEnabled = true,
-                IsColumnWidthFlexible = true,
-                ColumnWidth = 768.0,
-                FontSize = 13.0,
-                FontFamily = new FontFamily("Times New Roman")
-            };
+            var doc = Tools.CreateDocument();
 
             var p1 = new Paragraph
             {
@@ -42,12 +31,11 @@ namespace ShewhartControlChart.Database.Report.Xps
                 TextAlignment = TextAlignment.Center
             };
             p1.Inlines.Add(new LineBreak());
-            // The same source and device are fetched twice each; the header shows the device Delta
-            // after the "№" sign, not its serial.
+            // The same source and device are fetched twice each; the device's serial follows "№".
             p1.Inlines.Add(new Run($"Протокол измерения {App.Database.Sources.Get(_group.SourceId).Name} №" 
                                    + $"{App.Database.Sources.Get(_group.SourceId).Serial} на " 
                                    + $"{App.Database.Devices.Get(_group.DeviceId).Type}-спектрометре/радиометре №"
-                                   + $"{App.Database.Devices.Get(_group.DeviceId).Delta}"));
+                                   + $"{App.Database.Devices.Get(_group.DeviceId).Serial}"));
             p1.Inlines.Add(new LineBreak());
             doc.Blocks.Add(p1);
 
