@@ -79,7 +79,7 @@ namespace ShewhartControlChart.Database.Controller
         /// </summary>
         public double CentralLineCoeff(int delta)
         {
-            return ((double)delta / 100) / Math.Sqrt(3);
+            return UpperControlLineCoef(delta);
         }
 
         public double Sko(int delta)
