@@ -33,6 +33,9 @@ namespace ShewhartControlChart.ViewModels
             {
                 Nuclides.Add(nuclide);
             }
+            // An edit starts with the source's own nuclide selected.
+            if (_isEdit)
+                SelectedNuclide = Nuclides.Find(n => n.Id == Source.NuclideId);
         }
         
         public List<NuclideTypes> SourceTypes { get; private set; }

@@ -261,9 +261,11 @@ namespace ShewhartControlChart.ViewModels
             // The window is modal, so the rebuild below runs only after it closes, picking up
             // edited groups and users.
             window.ShowDialog();
-            // Pages are rebuilt for the logged-in user, not for the user picked in the selector.
-            ResetViewModels(User);
+            // The new list drops the selector's choice, so the user picked before is found in it
+            // again by id; setting SelectedUser rebuilds the pages.
+            long selectedId = SelectedUser != null ? SelectedUser.Id : User.Id;
             Users = App.Database.Users.GetAll();
+            SelectedUser = Users.Find(u => u.Id == selectedId);
         }
     }
 }

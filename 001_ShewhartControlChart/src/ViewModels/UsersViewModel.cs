@@ -7,7 +7,8 @@ using ShewhartControlChart.Views;
 namespace ShewhartControlChart.ViewModels
 {
     /// <summary>
-    /// User management window; what may be edited or deleted depends on the selected user's role.
+    /// User management window; what may be edited depends on the logged-in user's role, what
+    /// may be deleted on the selected user's.
     /// </summary>
     public class UsersViewModel : WindowViewModelBase
     {
@@ -34,9 +35,8 @@ namespace ShewhartControlChart.ViewModels
                     CanDelete = false;
                     return;
                 }
-                // An admin account, or the account of the user who is logged in, can be edited;
-                // other plain users cannot.
-                CanEdit = _selectedUser.Role == Role.Admin || _selectedUser.Id == App.User.Id;
+                // A logged-in admin can edit every account; a plain user only their own.
+                CanEdit = App.User.Role == Role.Admin || _selectedUser.Id == App.User.Id;
                 // Only plain users can be deleted, so admin accounts are never removed from here.
                 CanDelete = _selectedUser.Role == Role.User;
             }
