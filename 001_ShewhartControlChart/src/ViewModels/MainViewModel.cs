@@ -263,7 +263,7 @@ namespace ShewhartControlChart.ViewModels
             window.ShowDialog();
             // The new list drops the selector's choice, so the user picked before is found in it
             // again by id; setting SelectedUser rebuilds the pages.
-            long selectedId = SelectedUser != null ? SelectedUser.Id : User.Id;
+            long? selectedId = SelectedUser?.Id;
             Users = App.Database.Users.GetAll();
             SelectedUser = Users.Find(u => u.Id == selectedId);
         }
