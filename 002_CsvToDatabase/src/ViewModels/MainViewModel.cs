@@ -44,8 +44,10 @@ namespace CsvToDatabase.ViewModels
                                 _database.Open();
                                 Users = _database.Users.GetAll();
                                 Groups = _database.ControlGroup.GetAll();
-                                // With an empty table the selection stays null or keeps its old
-                                // value, and that holds back the import.
+                                // The old database's choice is dropped first, so with an empty
+                                // table the selection stays null, and that holds back the import.
+                                SelectedGroup = null;
+                                SelectedUser = null;
                                 if (Groups.Count > 0)
                                 {
                                     SelectedGroup = Groups[0];
