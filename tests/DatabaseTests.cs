@@ -98,6 +98,8 @@ namespace ShewhartControlChart.Tests
             Assert.Equal((NuclideTypes.Beta, "D-7", new DateTime(2019, 1, 1), 15), (read.Type, read.Serial, read.ReleaseDate, read.Delta));
             db.Devices.Delete(read);
             Assert.Empty(db.Devices.GetAll());
+            db.Devices.Add(new Device());
+            Assert.Null(db.Devices.GetAll().Single().Serial);
             db.Close();
         }
 
@@ -113,6 +115,8 @@ namespace ShewhartControlChart.Tests
             db.Sources.Update(source);
             var read = db.Sources.Get(source.Id);
             Assert.Equal((strontium.Id, "П-2"), (read.NuclideId, read.Passport));
+            new SQLiteCommand("insert into Source (Type, ReleaseDate) values (1, 0)", db.Connection).ExecuteNonQuery();
+            Assert.Equal(2, db.Sources.GetAll().Count);
             db.Close();
         }
 
@@ -140,6 +144,8 @@ namespace ShewhartControlChart.Tests
             Assert.Equal("Cs-2", db.ControlGroup.GetAll().Single().Name);
             db.ControlGroup.Delete(read);
             Assert.Empty(db.ControlGroup.GetAll());
+            db.ControlGroup.Add(new ControlGroup(), null);
+            Assert.Null(db.ControlGroup.GetAll().Single().Name);
             db.Close();
         }
 

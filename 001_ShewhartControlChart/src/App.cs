@@ -28,13 +28,14 @@ namespace ShewhartControlChart
                         System.Globalization.CultureInfo.CurrentCulture.IetfLanguageTag)));
             
             Database = new Database2(Path.Database);
-            // A failed open is swallowed, so startup continues and Database may be unopened.
+            // A failed open is shown to the user; startup continues and Database may be unopened.
             try
             {
                 Database.Open();
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                MessageBox.Show(e.Message);
             }
 
             ComputerId = ComputerInfo.GetComputerId();

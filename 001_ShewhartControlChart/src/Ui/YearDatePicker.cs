@@ -16,6 +16,8 @@ public class YearDatePicker : DatePicker
         {
             calendar.DisplayMode = CalendarMode.Decade;
         }
+        // Detached first, so a popup closed without a choice leaves no second handler behind.
+        ((Calendar)popup.Child).DisplayModeChanged -= DatePickerCo_DisplayModeChanged;
         ((Calendar)popup.Child).DisplayModeChanged += DatePickerCo_DisplayModeChanged;
     }
 

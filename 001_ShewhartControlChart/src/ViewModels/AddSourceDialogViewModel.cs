@@ -49,7 +49,9 @@ namespace ShewhartControlChart.ViewModels
 
         private void Ok(object obj)
         {
-            // A nuclide must be selected before OK, since its id is written onto the source here.
+            // OK does nothing until a nuclide is selected, since its id is written onto the source here.
+            if (SelectedNuclide == null)
+                return;
             Source.NuclideId = SelectedNuclide.Id;
             // The mode fixed in the constructor decides between update and insert.
             if (_isEdit)

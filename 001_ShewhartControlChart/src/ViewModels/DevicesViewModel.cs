@@ -35,9 +35,7 @@ namespace ShewhartControlChart.ViewModels
             get => _selectDevice;
             set
             {
-                // The name passed is the field's name, not SelectedDevice, so bindings to
-                // SelectedDevice are not told of the change.
-                SetProperty(ref _selectDevice, value, nameof(_selectDevice));
+                SetProperty(ref _selectDevice, value, nameof(SelectedDevice));
 
                 if (_selectDevice == null)
                 {

@@ -28,7 +28,7 @@ namespace ShewhartControlChart.ViewModels
             get { return _selectedSource; }
             set
             {
-                SetProperty(ref _selectedSource, value, "_selectedSource");
+                SetProperty(ref _selectedSource, value, "SelectedSource");
                 // Delete is only offered while a source is selected.
                 if (_selectedSource == null)
                 {

@@ -40,8 +40,8 @@ namespace ShewhartControlChart.Database.Controller
         {
             // Columns are read by position, so the table must keep Id, Name, Address as its first
             // three columns.
-            var command = new SQLiteCommand("SELECT * FROM Company", Connection);
-            var read = command.ExecuteReader();
+            using var command = new SQLiteCommand("SELECT * FROM Company", Connection);
+            using var read = command.ExecuteReader();
             var list = new List<Company>();
             while (read.Read())
             {

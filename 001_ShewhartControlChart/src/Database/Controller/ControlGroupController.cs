@@ -36,8 +36,8 @@ namespace ShewhartControlChart.Database.Controller
 
         public List<ControlGroup> GetAll()
         {
-            var command = new SQLiteCommand("SELECT * FROM ControlGroup", Connection);
-            var reader = command.ExecuteReader();
+            using var command = new SQLiteCommand("SELECT * FROM ControlGroup", Connection);
+            using var reader = command.ExecuteReader();
             var groups = new List<ControlGroup>();
             while (reader.Read())
             {
@@ -46,8 +46,8 @@ namespace ShewhartControlChart.Database.Controller
                     Id = reader.GetInt64(0),
                     DeviceId = reader.GetInt64(1),
                     SourceId = reader.GetInt64(2),
-                    Name = reader.GetString(3),
-                    Units = reader.GetString(4),
+                    Name = reader[3] as string,
+                    Units = reader[4] as string,
                     MeasTime = Tool.FromEpoch(reader.GetDouble(5)),
                     UserId = reader.GetInt64(6),
                     ResultMeasure = reader.GetDouble(7),

@@ -23,8 +23,8 @@ namespace ShewhartControlChart.Database.Controller
         }
         public List<Device> GetAll()
         {
-            var command = new SQLiteCommand("SELECT * FROM Device", Connection);
-            var reader = command.ExecuteReader();
+            using var command = new SQLiteCommand("SELECT * FROM Device", Connection);
+            using var reader = command.ExecuteReader();
             var devices = new List<Device>();
             while (reader.Read())
             {
@@ -32,7 +32,7 @@ namespace ShewhartControlChart.Database.Controller
                 {
                     Id = reader.GetInt64(0),
                     Type = (NuclideTypes)reader.GetInt32(1),
-                    Serial = reader.GetString(2),
+                    Serial = reader[2] as string,
                     ReleaseDate = Tool.FromEpoch(reader.GetDouble(3)),
                     Delta = reader.GetInt32(4)
                 });
@@ -51,16 +51,16 @@ namespace ShewhartControlChart.Database.Controller
 
         public Device Get(long deviceId)
         {
-            var command = new SQLiteCommand("SELECT * FROM Device WHERE Id = @Id", Connection);
+            using var command = new SQLiteCommand("SELECT * FROM Device WHERE Id = @Id", Connection);
             command.Parameters.Add(new SQLiteParameter("@Id") { Value = deviceId });
-            var reader = command.ExecuteReader();
+            using var reader = command.ExecuteReader();
             if (reader.Read())
             {
                 return new Device
                 {
                     Id = reader.GetInt64(0),
                     Type = (NuclideTypes)reader.GetInt32(1),
-                    Serial = reader.GetString(2),
+                    Serial = reader[2] as string,
                     ReleaseDate = Tool.FromEpoch(reader.GetDouble(3)),
                     Delta = reader.GetInt32(4)
                 };

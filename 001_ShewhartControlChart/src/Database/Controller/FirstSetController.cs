@@ -20,9 +20,9 @@ namespace ShewhartControlChart.Database.Controller
         }
         public List<FirstSet> FromGroup(long groupId)
         {
-            var command = new SQLiteCommand("SELECT * FROM FirstSet WHERE GroupId = @GroupId", Connection);
+            using var command = new SQLiteCommand("SELECT * FROM FirstSet WHERE GroupId = @GroupId", Connection);
             command.Parameters.Add(new SQLiteParameter("@GroupId") { Value = groupId });
-            var reader = command.ExecuteReader();
+            using var reader = command.ExecuteReader();
             var firstSets = new List<FirstSet>();
             while (reader.Read())
             {

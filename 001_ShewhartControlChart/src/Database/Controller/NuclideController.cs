@@ -21,8 +21,8 @@ namespace ShewhartControlChart.Database.Controller
 
         public List<Nuclide> GetAll()
         {
-            var command = new SQLiteCommand("SELECT * FROM Nuclide", Connection);
-            var reader = command.ExecuteReader();
+            using var command = new SQLiteCommand("SELECT * FROM Nuclide", Connection);
+            using var reader = command.ExecuteReader();
             var nuclides = new List<Nuclide>();
             while (reader.Read())
             {
@@ -39,9 +39,9 @@ namespace ShewhartControlChart.Database.Controller
 
         public Nuclide Get(long nuclideId)
         {
-            var command = new SQLiteCommand("SELECT * FROM Nuclide WHERE Id = @Id", Connection);
+            using var command = new SQLiteCommand("SELECT * FROM Nuclide WHERE Id = @Id", Connection);
             command.Parameters.Add(new SQLiteParameter("@Id") { Value = nuclideId });
-            var reader = command.ExecuteReader();
+            using var reader = command.ExecuteReader();
             if (reader.Read())
             {
                 return new Nuclide

@@ -40,8 +40,8 @@ namespace ShewhartControlChart.Database.Controller
         }
         public List<Source> GetAll()
         {
-            var command = new SQLiteCommand("SELECT * FROM Source", Connection);
-            var reader = command.ExecuteReader();
+            using var command = new SQLiteCommand("SELECT * FROM Source", Connection);
+            using var reader = command.ExecuteReader();
             var sources = new List<Source>();
             while (reader.Read())
             {
@@ -49,11 +49,11 @@ namespace ShewhartControlChart.Database.Controller
                 {
                     Id = reader.GetInt64(0),
                     Type = (NuclideTypes)reader.GetInt32(1),
-                    Serial = reader.GetString(2),
+                    Serial = reader[2] as string,
                     ReleaseDate = Tool.FromEpoch(reader.GetDouble(3)),
-                    Passport = reader.GetString(4),
-                    Name = reader.GetString(5),
-                    NuclideId = reader.GetInt64(6)
+                    Passport = reader[4] as string,
+                    Name = reader[5] as string,
+                    NuclideId = reader.IsDBNull(6) ? 0 : reader.GetInt64(6)
                 };
                 sources.Add(src);
             }
@@ -71,19 +71,19 @@ namespace ShewhartControlChart.Database.Controller
 
         public Source Get(long sourceId)
         {
-            var command = new SQLiteCommand("SELECT * FROM Source WHERE Id = @Id", Connection);
+            using var command = new SQLiteCommand("SELECT * FROM Source WHERE Id = @Id", Connection);
             command.Parameters.Add(new SQLiteParameter("@Id") { Value = sourceId });
-            var reader = command.ExecuteReader();
+            using var reader = command.ExecuteReader();
             if (reader.Read())
             {
                 var src = new Source
                 {
                     Id = reader.GetInt64(0),
                     Type = (NuclideTypes)reader.GetInt32(1),
-                    Serial = reader.GetString(2),
+                    Serial = reader[2] as string,
                     ReleaseDate = Tool.FromEpoch(reader.GetDouble(3)),
-                    Passport = reader.GetString(4),
-                    Name = reader.GetString(5)
+                    Passport = reader[4] as string,
+                    Name = reader[5] as string
                 };
                 if (!reader.IsDBNull(6))
                 {

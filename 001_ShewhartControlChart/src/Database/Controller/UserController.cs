@@ -60,8 +60,8 @@ namespace ShewhartControlChart.Database.Controller
         }
         public List<User> GetAll()
         {
-            var command = new SQLiteCommand("SELECT * FROM User", Connection);
-            var reader = command.ExecuteReader();
+            using var command = new SQLiteCommand("SELECT * FROM User", Connection);
+            using var reader = command.ExecuteReader();
             var users = new List<User>();
             while (reader.Read())
             {
@@ -83,10 +83,10 @@ namespace ShewhartControlChart.Database.Controller
 
         public User Login(string login, string pass)
         {
-            var command = new SQLiteCommand("SELECT * FROM User WHERE Login = @Login AND Pass = @Pass;", Connection);
+            using var command = new SQLiteCommand("SELECT * FROM User WHERE Login = @Login AND Pass = @Pass;", Connection);
             command.Parameters.Add(new SQLiteParameter("@Login") { Value = login });
             command.Parameters.Add(new SQLiteParameter("@Pass") { Value = pass });
-            var reader = command.ExecuteReader();
+            using var reader = command.ExecuteReader();
             if (reader.Read())
             {
                 var usr = new User
@@ -106,9 +106,9 @@ namespace ShewhartControlChart.Database.Controller
 
         public User Get(long userId)
         {
-            var command = new SQLiteCommand("SELECT * FROM User WHERE Id = @Id;", Connection);
+            using var command = new SQLiteCommand("SELECT * FROM User WHERE Id = @Id;", Connection);
             command.Parameters.Add(new SQLiteParameter("@Id") { Value = userId });
-            var reader = command.ExecuteReader();
+            using var reader = command.ExecuteReader();
             if (reader.Read())
             {
                 var usr = new User

@@ -51,10 +51,10 @@ namespace ShewhartControlChart.Database.Controller
         {
             // Column order is assumed by the ordinal reads below: Id, GroupId, UserId, Value,
             // Time.
-            SQLiteCommand command = new SQLiteCommand("SELECT * FROM Val WHERE GroupId = @GroupId AND UserId = @UserId ORDER BY Time", Connection);
+            using SQLiteCommand command = new SQLiteCommand("SELECT * FROM Val WHERE GroupId = @GroupId AND UserId = @UserId ORDER BY Time", Connection);
             command.Parameters.Add(new SQLiteParameter("@GroupId") { Value = groupId });
             command.Parameters.Add(new SQLiteParameter("@UserId") { Value = userId });
-            SQLiteDataReader reader = command.ExecuteReader();
+            using SQLiteDataReader reader = command.ExecuteReader();
 
             List<Val> vals = new List<Val>();
             while (reader.Read())
@@ -92,11 +92,11 @@ namespace ShewhartControlChart.Database.Controller
         /// </summary>
         public List<Val> GetNValues(long groupId, long userId, int limit)
         {
-            SQLiteCommand command = new SQLiteCommand("SELECT * FROM Val WHERE GroupId = @GroupId AND UserId = @UserId ORDER BY Time DESC LIMIT @Limit", Connection);
+            using SQLiteCommand command = new SQLiteCommand("SELECT * FROM Val WHERE GroupId = @GroupId AND UserId = @UserId ORDER BY Time DESC LIMIT @Limit", Connection);
             command.Parameters.Add(new SQLiteParameter("@GroupId") { Value = groupId });
             command.Parameters.Add(new SQLiteParameter("@UserId") { Value = userId });
             command.Parameters.Add(new SQLiteParameter("@Limit") { Value = limit });
-            SQLiteDataReader reader = command.ExecuteReader();
+            using SQLiteDataReader reader = command.ExecuteReader();
 
             List<Val> vals = new List<Val>();
             while (reader.Read())
@@ -157,11 +157,11 @@ namespace ShewhartControlChart.Database.Controller
         /// </summary>
         public Val FromGroupUserTime(long groupId, long userId, DateTime date)
         {
-            SQLiteCommand command = new SQLiteCommand("SELECT * FROM Val WHERE GroupId = @GroupId AND UserId = @UserId AND Time = @Time", Connection);
+            using SQLiteCommand command = new SQLiteCommand("SELECT * FROM Val WHERE GroupId = @GroupId AND UserId = @UserId AND Time = @Time", Connection);
             command.Parameters.Add(new SQLiteParameter("@GroupId") { Value = groupId });
             command.Parameters.Add(new SQLiteParameter("@UserId") { Value = userId });
             command.Parameters.Add(new SQLiteParameter("@Time") { Value = Tool.ToEpoch(date) });
-            SQLiteDataReader reader = command.ExecuteReader();
+            using SQLiteDataReader reader = command.ExecuteReader();
 
             if (!reader.Read())
             {

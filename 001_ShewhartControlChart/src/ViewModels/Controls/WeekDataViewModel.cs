@@ -246,24 +246,24 @@ namespace ShewhartControlChart.ViewModels.Controls
                     controlObj.ResponseText = Friday.ToString();
                     break;
             }
-            if (controlObj.ShowDialog() == true)
+            if (controlObj.ShowDialog() == true && double.TryParse(controlObj.ResponseText, out var value))
             {
                 switch ((string)o)
                 {
                     case "Monday":
-                        Monday = Convert.ToDouble(controlObj.ResponseText);
+                        Monday = value;
                         break;
                     case "Tuesday":
-                        Tuesday = Convert.ToDouble(controlObj.ResponseText);
+                        Tuesday = value;
                         break;
                     case "Wednesday":
-                        Wednesday = Convert.ToDouble(controlObj.ResponseText);
+                        Wednesday = value;
                         break;
                     case "Thursday":
-                        Thursday = Convert.ToDouble(controlObj.ResponseText);
+                        Thursday = value;
                         break;
                     case "Friday":
-                        Friday = Convert.ToDouble(controlObj.ResponseText);
+                        Friday = value;
                         break;
                 }
             }
