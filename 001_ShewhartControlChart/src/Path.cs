@@ -5,7 +5,7 @@ namespace ShewhartControlChart
 {
     public class Path
     {
-        private static readonly string paths;
+        private static readonly string folder;
         public static string Database;
         public static string License;
 
@@ -15,14 +15,14 @@ namespace ShewhartControlChart
         /// </summary>
         static Path()
         {
-            paths = System.IO.Path.Combine(
+            folder = System.IO.Path.Combine(
                 Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
                 "Alvevan",
                 "VKK");
-            Database = System.IO.Path.Combine(paths, "database.sqlite");
-            License = System.IO.Path.Combine(paths, "Key.lic");
+            Database = System.IO.Path.Combine(folder, "database.sqlite");
+            License = System.IO.Path.Combine(folder, "Key.lic");
             // CreateDirectory does nothing when the folder already exists.
-            Directory.CreateDirectory(paths);
+            Directory.CreateDirectory(folder);
         }
     }
 }

@@ -7,17 +7,17 @@ using ShewhartControlChart.Database.Model;
 namespace ShewhartControlChart.Database;
 
 /// <summary>
-/// SQLite database holding the schema and the table controllers. Versoin is the schema version
+/// SQLite database holding the schema and the table controllers. Version is the schema version
 /// passed to the base helper for upgrade checks.
 /// </summary>
 public class Database2 : SqliteOpenHelper
 {
-    private const long Versoin = 1l;
+    private const long Version = 1l;
 
     private const string Pass = "YOUR_DATABASE_PASSWORD";
 
     public Database2(string fileName)
-        : base(Versoin, fileName, Pass)
+        : base(Version, fileName, Pass)
     {
 
     }
@@ -82,8 +82,8 @@ public class Database2 : SqliteOpenHelper
     private void Create()
     {
         SQLiteConnection.CreateFile(FileName);
-        var connec = new SQLiteConnection($"Data Source={FileName};");
-        connec.Open();
+        var connection = new SQLiteConnection($"Data Source={FileName};");
+        connection.Open();
         new SQLiteCommand(
                           "create table ControlGroup" +
                           " (" +
@@ -100,7 +100,7 @@ public class Database2 : SqliteOpenHelper
                           "ThirdMeasure REAL," +
                           "FourthMeasure REAL," +
                           "FifthMeasure REAL" +
-                          ")", connec).ExecuteNonQuery();
+                          ")", connection).ExecuteNonQuery();
         new SQLiteCommand(
                           "create table Device" +
                           " (" +
@@ -109,7 +109,7 @@ public class Database2 : SqliteOpenHelper
                           "Serial TEXT," +
                           "ReleaseDate REAL," +
                           "Delta INTEGER" +
-                          ")", connec).ExecuteNonQuery();
+                          ")", connection).ExecuteNonQuery();
         new SQLiteCommand(
                           "create table Source" +
                           " (" +
@@ -120,7 +120,7 @@ public class Database2 : SqliteOpenHelper
                           "Passport TEXT," +
                           "Name TEXT," +
                           "NuclideId INTEGER" +
-                          ")", connec).ExecuteNonQuery();
+                          ")", connection).ExecuteNonQuery();
         new SQLiteCommand(
                           "create table User" +
                           " (" +
@@ -132,14 +132,14 @@ public class Database2 : SqliteOpenHelper
                           "LastName TEXT," +
                           "Patronymic TEXT," +
                           "Deleted INTEGER" +
-                          ")", connec).ExecuteNonQuery();
+                          ")", connection).ExecuteNonQuery();
         new SQLiteCommand(
                           "create table FirstSet" +
                           " (" +
                           "Id INTEGER PRIMARY KEY," +
                           "GroupId INTEGER," +
                           "Value REAL" +
-                          ")", connec).ExecuteNonQuery();
+                          ")", connection).ExecuteNonQuery();
         new SQLiteCommand(
                           "create table Val" +
                           " (" +
@@ -148,23 +148,23 @@ public class Database2 : SqliteOpenHelper
                           "UserId INTEGER," +
                           "Value REAL," +
                           "Time REAL" +
-                          ")", connec).ExecuteNonQuery();
+                          ")", connection).ExecuteNonQuery();
         new SQLiteCommand(
                           "create table Company" +
                           " (" +
                           "Id INTEGER PRIMARY KEY," +
                           "Name TEXT," +
                           "Address TEXT" +
-                          ")", connec).ExecuteNonQuery();
+                          ")", connection).ExecuteNonQuery();
         new SQLiteCommand(
                           "create table Nuclide" +
                           " (" +
                           "Id INTEGER PRIMARY KEY," +
                           "Name TEXT," +
                           "HalfLife REAL" +
-                          ")", connec).ExecuteNonQuery();
+                          ")", connection).ExecuteNonQuery();
         //Adding admin account
-        var userController = new UserController(connec);
+        var userController = new UserController(connection);
         userController.Add(new User
         {
             Login = "admin",
@@ -172,9 +172,9 @@ public class Database2 : SqliteOpenHelper
             LastName = "Admin"
         }, "admin");
 
-        AddNuclides(connec);
+        AddNuclides(connection);
         
-        connec.Close();
+        connection.Close();
     }
 
     private static void Upgrade_0_1(SQLiteConnection connection, SQLiteTransaction transaction)

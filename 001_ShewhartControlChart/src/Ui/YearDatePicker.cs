@@ -17,15 +17,15 @@ public class YearDatePicker : DatePicker
             calendar.DisplayMode = CalendarMode.Decade;
         }
         // Detached first, so a popup closed without a choice leaves no second handler behind.
-        ((Calendar)popup.Child).DisplayModeChanged -= DatePickerCo_DisplayModeChanged;
-        ((Calendar)popup.Child).DisplayModeChanged += DatePickerCo_DisplayModeChanged;
+        ((Calendar)popup.Child).DisplayModeChanged -= Calendar_DisplayModeChanged;
+        ((Calendar)popup.Child).DisplayModeChanged += Calendar_DisplayModeChanged;
     }
 
     /// <summary>
     /// When the user drills in from the decade view, the year is taken and the popup closes. The
     /// handler is then detached, so it is attached again the next time the calendar opens.
     /// </summary>
-    private void DatePickerCo_DisplayModeChanged(object sender, CalendarModeChangedEventArgs e)
+    private void Calendar_DisplayModeChanged(object sender, CalendarModeChangedEventArgs e)
     {
         var popup = Template.FindName("PART_Popup", this) as Popup;
         if (popup != null && popup.Child is Calendar calendar)
@@ -35,7 +35,7 @@ public class YearDatePicker : DatePicker
             {
                     SelectedDate = new DateTime(calendar.DisplayDate.Year, 1, 1);
                 IsDropDownOpen = false;
-                ((Calendar)popup.Child).DisplayModeChanged -= DatePickerCo_DisplayModeChanged;
+                ((Calendar)popup.Child).DisplayModeChanged -= Calendar_DisplayModeChanged;
             }
         }
     }

@@ -11,17 +11,17 @@ namespace ShewhartControlChart.ViewModels
     {
         public CompanyViewModel()
         {
-            var companys = App.Database.Company.GetAll();
+            var companies = App.Database.Company.GetAll();
             // When the table is empty one blank record is created, so Company is never taken from
             // an empty list.
-            if (companys.Count == 0)
+            if (companies.Count == 0)
             {
                 App.Database.Company.Add(new Company());
-                companys = App.Database.Company.GetAll();
+                companies = App.Database.Company.GetAll();
             }
 
             // Only the first record is ever edited.
-            Company = companys[0];
+            Company = companies[0];
         }
 
         public Company Company { get; private set; }

@@ -8,7 +8,7 @@ namespace ShewhartControlChart.ViewModels
 {
     public class DevicesViewModel : WindowViewModelBase
     {
-        private Device _selectDevice;
+        private Device _selectedDevice;
         private bool _canDelete;
 
         public DevicesViewModel()
@@ -32,12 +32,12 @@ namespace ShewhartControlChart.ViewModels
         }
         public Device SelectedDevice
         {
-            get => _selectDevice;
+            get => _selectedDevice;
             set
             {
-                SetProperty(ref _selectDevice, value, nameof(SelectedDevice));
+                SetProperty(ref _selectedDevice, value, nameof(SelectedDevice));
 
-                if (_selectDevice == null)
+                if (_selectedDevice == null)
                 {
                     CanDelete = false;
                     return;

@@ -62,7 +62,7 @@ namespace ShewhartControlChart.ViewModels
         {
             get
             {
-                return new DelegateCommand(AboutView =>
+                return new DelegateCommand(a =>
                 {
                     if (SelectedSource == null)
                         return;
@@ -115,10 +115,10 @@ namespace ShewhartControlChart.ViewModels
         public SourceWrapper(Source source)
         {
             Source = source;
-            Nuclide n = App.Database.Nuclide.Get(source.NuclideId);
+            Nuclide nuclide = App.Database.Nuclide.Get(source.NuclideId);
             // A source whose nuclide id has no row keeps a null NuclideName instead of failing.
-            if (n != null)
-                NuclideName = n.Name;
+            if (nuclide != null)
+                NuclideName = nuclide.Name;
         }
         
         public Source Source { get; set; }

@@ -25,8 +25,8 @@ namespace ShewhartControlChart.Views
             double sigmaNeg, double sigma2Neg, double sigma3Neg,
             double qAvg,
             
-            double CurrentDate,
-            double CurrentMaxDate)
+            double currentDate,
+            double currentMaxDate)
         {
             // InitializeComponent must run before DataContext so the XAML bindings pick up the
             // view model.
@@ -39,7 +39,7 @@ namespace ShewhartControlChart.Views
                 sigma, sigma2, sigma3,
                 sigmaNeg, sigma2Neg, sigma3Neg,
                 qAvg,
-                CurrentDate, CurrentMaxDate);
+                currentDate, currentMaxDate);
         }
         
         /// <summary>
@@ -55,8 +55,8 @@ namespace ShewhartControlChart.Views
             double sko1Min, double sko1Max, double sko2Min,
             double sko2Max, double sko3Min, double sko3Max,
             
-            double CurrentDate,
-            double CurrentMaxDate)
+            double currentDate,
+            double currentMaxDate)
         {
             InitializeComponent();
             DataContext = new ChartViewModelR(
@@ -64,7 +64,7 @@ namespace ShewhartControlChart.Views
                 avgPoints, maxPoints, minPoints, points,
                 sko1Min, sko1Max, sko2Min,
                 sko2Max, sko3Min, sko3Max,
-                CurrentDate, CurrentMaxDate);
+                currentDate, currentMaxDate);
         }
     }
 }

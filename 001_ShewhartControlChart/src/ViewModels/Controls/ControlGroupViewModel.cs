@@ -61,18 +61,18 @@ namespace ShewhartControlChart.ViewModels.Controls
         /// </summary>
         public void Reload()
         {
-            var target = App.Database.ValController.WeekSet(_group.Id, _user.Id);
+            var weekSets = App.Database.ValController.WeekSet(_group.Id, _user.Id);
             var source = App.Database.Sources.Get(_group.SourceId);
             var nuclide = App.Database.Nuclide.Get(source.NuclideId);
             var device = App.Database.Devices.Get(_group.DeviceId);
-            if (target == null)
+            if (weekSets == null)
             {
                 return;
             }
 
             // The decay correction overwrites each reading in place. It must run before the
             // averages and ranges are computed, so that both charts use corrected values.
-            foreach (var list in target)
+            foreach (var list in weekSets)
             {
                 foreach (var val in list)
                 {
@@ -81,7 +81,7 @@ namespace ShewhartControlChart.ViewModels.Controls
             }
 
             QPoints = new List<DataPoint>();
-            foreach (var list in target)
+            foreach (var list in weekSets)
             {
                 // Only complete five-reading weeks are plotted. Partial weeks are skipped, and the
                 // week is placed at the time of its first reading.
@@ -119,7 +119,7 @@ namespace ShewhartControlChart.ViewModels.Controls
                 };
             
             RPoints = new List<DataPoint>();
-            foreach (var list in target)
+            foreach (var list in weekSets)
             {
                 if (list.Count == 5)
                 {

@@ -200,27 +200,27 @@ namespace ShewhartControlChart.ViewModels.Controls
         /// </summary>
         void UpdateValue(double value, DateTime time)
         {
-            var valModel = App.Database.ValController.FromGroupUserTime(_group.Id, _user.Id, time);
-            if (valModel == null)
+            var val = App.Database.ValController.FromGroupUserTime(_group.Id, _user.Id, time);
+            if (val == null)
             {
-                valModel = new Val
+                val = new Val
                 {
                     GroupId = _group.Id,
                     UserId = _user.Id,
                     Time = time
                 };
-                valModel.Id = App.Database.ValController.Add(valModel);
+                val.Id = App.Database.ValController.Add(val);
             }
 
-            valModel.Value = value;
-            App.Database.ValController.Update(valModel);
+            val.Value = value;
+            App.Database.ValController.Update(val);
             Updated?.Invoke(this, EventArgs.Empty);
         }
         
         public ICommand ChangeCommand => new DelegateCommand(o =>
         {
             var mousePos = Application.Current.MainWindow.PointToScreen(Mouse.GetPosition(Application.Current.MainWindow));
-            var controlObj = new EditTextDialog
+            var dialog = new EditTextDialog
             {
                 SizeToContent = SizeToContent.WidthAndHeight,
                 Top = mousePos.Y + 20,
@@ -231,22 +231,22 @@ namespace ShewhartControlChart.ViewModels.Controls
             switch ((string)o)
             {
                 case "Monday":
-                    controlObj.ResponseText = Monday.ToString();
+                    dialog.ResponseText = Monday.ToString();
                     break;
                 case "Tuesday":
-                    controlObj.ResponseText = Tuesday.ToString();
+                    dialog.ResponseText = Tuesday.ToString();
                     break;
                 case "Wednesday":
-                    controlObj.ResponseText = Wednesday.ToString();
+                    dialog.ResponseText = Wednesday.ToString();
                     break;
                 case "Thursday":
-                    controlObj.ResponseText = Thursday.ToString();
+                    dialog.ResponseText = Thursday.ToString();
                     break;
                 case "Friday":
-                    controlObj.ResponseText = Friday.ToString();
+                    dialog.ResponseText = Friday.ToString();
                     break;
             }
-            if (controlObj.ShowDialog() == true && double.TryParse(controlObj.ResponseText, out var value))
+            if (dialog.ShowDialog() == true && double.TryParse(dialog.ResponseText, out var value))
             {
                 switch ((string)o)
                 {

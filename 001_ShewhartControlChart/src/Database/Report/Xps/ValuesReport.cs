@@ -118,13 +118,13 @@ namespace ShewhartControlChart.Database.Report.Xps
             table.RowGroups[0].Rows.Add(row0);
 
             // A null result leaves only the header row in the table.
-            var firstSet = App.Database.ValController.WeekSet(_group.Id, _user.Id);
-            if (firstSet != null)
+            var weekSets = App.Database.ValController.WeekSet(_group.Id, _user.Id);
+            if (weekSets != null)
             {
                 var set = new TableRowGroup();
                 table.RowGroups.Add(set);
                 var k = 0;
-                foreach (var subset in firstSet)
+                foreach (var subset in weekSets)
                 {
                     // Subgroups with fewer than five values are skipped and do not advance the
                     // subgroup number k, so numbering stays continuous over the printed ones.
