@@ -184,5 +184,21 @@ namespace ShewhartControlChart.Tests
             Assert.Single(db.ValController.GetNValues(1, 2, 1));
             db.Close();
         }
+
+        [Fact]
+        public void WeekSetsHoldFiveValuesOldestFirst()
+        {
+            var db = Open();
+            Assert.Null(db.ValController.WeekSet(1, 2));
+            for (var day = 12; day > 0; day--)
+            {
+                db.ValController.Add(new Val { GroupId = 1, UserId = 2, Value = day, Time = DateTime.Today.AddDays(-day) });
+            }
+
+            var sets = db.ValController.WeekSet(1, 2);
+            Assert.Equal(new[] { 12.0, 11, 10, 9, 8 }, sets[0].Select(v => v.Value));
+            Assert.Equal(new[] { 5, 5 }, sets.Select(s => s.Count));
+            db.Close();
+        }
     }
 }

@@ -12,7 +12,7 @@ namespace ShewhartControlChart.Database;
 /// </summary>
 public class Database2 : SqliteOpenHelper
 {
-    private const long Version = 1l;
+    private const long Version = 1;
 
     private const string Pass = "YOUR_DATABASE_PASSWORD";
 

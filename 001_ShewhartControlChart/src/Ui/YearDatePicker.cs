@@ -35,7 +35,7 @@ public class YearDatePicker : DatePicker
             {
                     SelectedDate = new DateTime(calendar.DisplayDate.Year, 1, 1);
                 IsDropDownOpen = false;
-                ((Calendar)popup.Child).DisplayModeChanged -= Calendar_DisplayModeChanged;
+                calendar.DisplayModeChanged -= Calendar_DisplayModeChanged;
             }
         }
     }

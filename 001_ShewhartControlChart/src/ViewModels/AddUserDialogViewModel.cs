@@ -18,7 +18,7 @@ namespace ShewhartControlChart.ViewModels
                 Role.Admin
             };
             // The first entry of Roles, Role.User, is the default for a new user.
-            User = new User { Role = Roles[0], Deleted = false};;
+            User = new User { Role = Roles[0], Deleted = false};
         }
 
         public List<Role> Roles { get; private set; }

@@ -74,9 +74,8 @@ namespace ShewhartControlChart.ViewModels
 
             if (dlg.ShowDialog() == true)
             {
-                var list = App.Database.ControlGroup.GetAll();
                 // The whole list is rebuilt so each entry reloads its device and source.
-                Groups = list.Select(g => new GroupViewModel(g)).ToList();
+                Groups = App.Database.ControlGroup.GetAll().Select(g => new GroupViewModel(g)).ToList();
                 OnPropertyChanged(nameof(Groups));
             }
         });
@@ -93,10 +92,9 @@ namespace ShewhartControlChart.ViewModels
                     MessageBoxButton.YesNo) == MessageBoxResult.Yes)
             {
                 App.Database.ControlGroup.Delete(SelectedGroup.Group);
-                var list = App.Database.ControlGroup.GetAll();
                 // The list is reloaded from the database rather than the one entry being removed,
                 // so it matches stored state.
-                Groups = list.Select(g => new GroupViewModel(g)).ToList();
+                Groups = App.Database.ControlGroup.GetAll().Select(g => new GroupViewModel(g)).ToList();
                 OnPropertyChanged(nameof(Groups));
             }
         });

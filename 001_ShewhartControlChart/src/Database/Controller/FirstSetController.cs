@@ -54,14 +54,12 @@ namespace ShewhartControlChart.Database.Controller
 
         public double Ravg(double measure, int delta)
         {
-            var coeff = CentralLineCoeff(delta);
-            return 2.326*measure*coeff;
+            return 2.326*measure*CentralLineCoeff(delta);
         }
 
         public double Rucl(double measure, int delta)
         {
-            var coef = UpperControlLineCoef(delta);
-            return 4.918*measure*coef;
+            return 4.918*measure*UpperControlLineCoef(delta);
         }
 
         public double Rlcl()

@@ -45,7 +45,7 @@ namespace ShewhartControlChart.Database.Controller
             var sources = new List<Source>();
             while (reader.Read())
             {
-                var src = new Source
+                sources.Add(new Source
                 {
                     Id = reader.GetInt64(0),
                     Type = (NuclideTypes)reader.GetInt32(1),
@@ -54,8 +54,7 @@ namespace ShewhartControlChart.Database.Controller
                     Passport = reader[4] as string,
                     Name = reader[5] as string,
                     NuclideId = reader.IsDBNull(6) ? 0 : reader.GetInt64(6)
-                };
-                sources.Add(src);
+                });
             }
 
             return sources;

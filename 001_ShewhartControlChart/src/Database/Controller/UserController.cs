@@ -65,7 +65,7 @@ namespace ShewhartControlChart.Database.Controller
             var users = new List<User>();
             while (reader.Read())
             {
-                var usr = new User
+                users.Add(new User
                 {
                     Id = reader.GetInt64(0),
                     Login = reader[1] as string,
@@ -74,8 +74,7 @@ namespace ShewhartControlChart.Database.Controller
                     LastName = reader[5] as string,
                     Patronymic = reader[6] as string,
                     Deleted = reader.GetBoolean(7)
-                };
-                users.Add(usr);
+                });
             }
 
             return users;
@@ -89,7 +88,7 @@ namespace ShewhartControlChart.Database.Controller
             using var reader = command.ExecuteReader();
             if (reader.Read())
             {
-                var usr = new User
+                return new User
                 {
                     Id = reader.GetInt64(0),
                     Login = reader[1] as string,
@@ -99,7 +98,6 @@ namespace ShewhartControlChart.Database.Controller
                     Patronymic = reader[6] as string,
                     Deleted = reader.GetBoolean(7)
                 };
-                return usr;
             }
             return null;
         }
@@ -111,7 +109,7 @@ namespace ShewhartControlChart.Database.Controller
             using var reader = command.ExecuteReader();
             if (reader.Read())
             {
-                var usr = new User
+                return new User
                 {
                     Id = reader.GetInt64(0),
                     Login = reader[1] as string,
@@ -121,7 +119,6 @@ namespace ShewhartControlChart.Database.Controller
                     Patronymic = reader[6] as string,
                     Deleted = reader.GetBoolean(7)
                 };
-                return usr;
             }
 
             return null;

@@ -2,7 +2,6 @@ using ShewhartControlChart.Database.Model;
 using System;
 using System.Collections.Generic;
 using System.Data.SQLite;
-using System.Linq;
 
 namespace ShewhartControlChart.Database.Controller
 {
@@ -123,12 +122,9 @@ namespace ShewhartControlChart.Database.Controller
         /// </summary>
         public List<List<Val>> WeekSet(long groupId, long userId)
         {
-            // Reads through App.Database rather than this instance, so it uses that controller's
-            // connection.
-            List<Val> vals = App.Database.ValController.FromGroupAndUser(groupId, userId);
-            var times = vals.Select(val => val.Time).ToList();
+            List<Val> vals = FromGroupAndUser(groupId, userId);
 
-            if (times.Count == 0)
+            if (vals.Count == 0)
             {
                 return null;
             }
@@ -136,7 +132,7 @@ namespace ShewhartControlChart.Database.Controller
             List<List<Val>> validMeasures = new List<List<Val>>();
             List<Val> temp = new List<Val>();
 
-            for (int i = 0; i < times.Count; i++)
+            for (int i = 0; i < vals.Count; i++)
             {
                 temp.Add(vals[i]);
 

@@ -35,7 +35,7 @@ namespace ShewhartControlChart.Database.Report.Xps
         /// </summary>
         public static Paragraph Superscript(string main, string top, string bot, bool overLine = false)
         {
-            var paragraph = new Paragraph
+            return new Paragraph
             {
                 FontFamily = new FontFamily("Palatino Linotype"),
                 Inlines =
@@ -54,7 +54,6 @@ namespace ShewhartControlChart.Database.Report.Xps
                     }
                 }
             };
-            return paragraph;
         }
 
         /// <summary>
@@ -63,17 +62,16 @@ namespace ShewhartControlChart.Database.Report.Xps
         /// </summary>
         public static Paragraph Superscript(Paragraph main, string top, string bot, bool overLine = false)
         {
-            var paragraph = main;
             main.FontFamily = new FontFamily("Palatino Linotype");
-            paragraph.Inlines.Add(new Run(top)
+            main.Inlines.Add(new Run(top)
             {
                 Typography = {Variants = FontVariants.Superscript}
             });
-            paragraph.Inlines.Add(new Run(bot)
+            main.Inlines.Add(new Run(bot)
             {
                 Typography = {Variants = FontVariants.Subscript}
             });
-            return paragraph;
+            return main;
         }
 
         /// <summary>

@@ -41,7 +41,7 @@ namespace ShewhartControlChart.Database.Report.Xps
 
             var table = new Table
             {
-                CellSpacing = 0f,
+                CellSpacing = 0.0,
                 TextAlignment = TextAlignment.Left
             };
             // Eight columns are declared, seven cells are filled per row; widths total 690, within
