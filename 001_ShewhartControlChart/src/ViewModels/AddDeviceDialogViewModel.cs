@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Timers;
 using ShewhartControlChart.Database.Model;
 
 namespace ShewhartControlChart.ViewModels

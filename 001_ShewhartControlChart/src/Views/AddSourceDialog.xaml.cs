@@ -1,8 +1,5 @@
 using System.Windows;
-using System.Windows.Automation.Peers;
 using System.Windows.Controls;
-using System.Windows.Controls.Primitives;
-using System.Windows.Ink;
 using ShewhartControlChart.Database.Model;
 using ShewhartControlChart.ViewModels;
 
