@@ -75,20 +75,16 @@ namespace ShewhartControlChart.Database.Controller
             using var reader = command.ExecuteReader();
             if (reader.Read())
             {
-                var src = new Source
+                return new Source
                 {
                     Id = reader.GetInt64(0),
                     Type = (NuclideTypes)reader.GetInt32(1),
                     Serial = reader[2] as string,
                     ReleaseDate = Tool.FromEpoch(reader.GetDouble(3)),
                     Passport = reader[4] as string,
-                    Name = reader[5] as string
+                    Name = reader[5] as string,
+                    NuclideId = reader.IsDBNull(6) ? 0 : reader.GetInt64(6)
                 };
-                if (!reader.IsDBNull(6))
-                {
-                    src.NuclideId = reader.GetInt64(6);
-                }
-                return src;
             }
 
             return null;
